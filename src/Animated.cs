@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// The animation on a coin; enabling the component runs it.
+/// </summary>
+public class Animated : MonoBehaviour {
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+namespace Assets.Code.Sounds {
+  public class SoundInfo : SoundInfoBase {
+    [SerializeField] AudioClip clip;
+    [SerializeField] float delay;
+
+    public AudioSource play(float volume) => inrernalPlay(clip, volume: volume, delay: delay);
+  }
+}

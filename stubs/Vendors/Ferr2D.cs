@@ -1,0 +1,16 @@
+// Stand-in for the Ferr2D terrain asset: the path's vertices and the terrain's tint; no mesh is built.
+using System.Collections.Generic;
+using UnityEngine;
+
+public class Ferr2DT_TerrainMaterial : Object { }
+
+public class Ferr2D_Path : MonoBehaviour {
+  public List<Vector2> pathVerts = new List<Vector2>();
+}
+
+public class Ferr2DT_PathTerrain : MonoBehaviour {
+  public Color vertexColor { get; set; } = new Color(1, 1, 1);
+  /// <summary>How many times the mesh was rebuilt.</summary>
+  public int builds { get; private set; }
+  public void Build(bool fullBuild) => builds++;
+}
