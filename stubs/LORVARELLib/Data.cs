@@ -16,3 +16,17 @@ namespace com.beltelor.LORVARELLib.Data {
     public static Duration seconds(this float seconds) => new Duration(seconds);
   }
 }
+
+namespace com.beltelor.LORVARELLib.Data {
+  /// <summary>A scene chosen in the inspector.</summary>
+  [Serializable]
+  public class RuntimeSceneRef {
+    [UnityEngine.SerializeField] string _sceneName;
+    public string sceneName => _sceneName;
+  }
+
+  /// <summary>A folder chosen in the inspector.</summary>
+  [Serializable]
+  public class RuntimeFolderRef {
+  }
+}

@@ -17,9 +17,9 @@ namespace UnityEngine {
 
     /// <summary>
     /// A scene object as Unity loads it: its serialized fields of a component type or GameObject that are still
-    /// null get a blank child object (a few levels deep), serializable classes get an instance, then Awake and
-    /// OnEnable run. Arrays, abstract types and values stay at their defaults: scene sets the fields those
-    /// need (set) before Awake.
+    /// null get a blank child object (a few levels deep), serializable classes get an instance and arrays and
+    /// lists an empty one, then Awake and OnEnable run. Abstract types and values stay at their defaults:
+    /// scene sets what the object needs (set) before Awake.
     /// </summary>
     public static T load<T>(string name = null, Action<T> scene = null) where T : Component {
       var go = new GameObject(name ?? typeof(T).Name, false);
@@ -121,7 +121,9 @@ namespace UnityEngine {
         if (field.GetValue(target) != null) continue;
         var type = field.FieldType;
         object value = null;
-        if (type == typeof(GameObject) || type == typeof(Transform)) {
+        if (type.IsArray) value = Array.CreateInstance(type.GetElementType(), 0);
+        else if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)) value = Activator.CreateInstance(type);
+        else if (type == typeof(GameObject) || type == typeof(Transform)) {
           var child = placeholder(field.Name, owner);
           value = type == typeof(GameObject) ? (object) child : child.transform;
         }

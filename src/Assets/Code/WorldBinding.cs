@@ -124,7 +124,7 @@ namespace Assets.Code {
           if (hp >= 1) return (uint) hp;
           else {
             Log.error($"{nameof(playerStartingHp)} for {name} is less than 1!");
-            return 1;
+            return 1u;
           }
         });
       }

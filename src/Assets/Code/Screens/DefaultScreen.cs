@@ -2,11 +2,9 @@ using System.Collections.Generic;
 using System.Collections.Immutable;
 using System.Linq;
 using System.Text.RegularExpressions;
-using Assets.Code.Common;
 using Assets.Code.Screens.enums;
 using com.beltelor.LORVARELLib.Extensions;
 using com.beltelor.LORVARELLib.Functional;
-using com.beltelor.LORVARELLib.Options;
 using com.beltelor.LORVARELLib.Reactive;
 using JetBrains.Annotations;
 using UnityEngine;
@@ -34,7 +32,7 @@ namespace Assets.Code.Screens {
     public string nameSuffix { get; }
     public string baseScreenName { get; }
 
-    [Pure] public virtual ImmutableList<ScreenTag> tags { get; } =
+    public virtual ImmutableList<ScreenTag> tags { [Pure] get; } =
       ImmutableList<ScreenTag>.Empty;
 
     /// <summary>

@@ -1,4 +1,3 @@
-using Assets.Code.Ads;
 using Assets.Code.Models;
 using Assets.Code.Screens.enums;
 using Assets.Code.Screens.Events;
@@ -13,10 +12,8 @@ using com.beltelor.LORVARELLib.Concurrent;
 using com.beltelor.LORVARELLib.Extensions;
 using Assets.Code.Currency;
 using Assets.Code.DI.Loaded;
-using Assets.Code.Models.Currency;
 using Assets.Code.Screens.Bindings;
 using Assets.Code.Screens.Events.EventData;
-using com.beltelor.LORVARELLib.Android;
 using com.beltelor.LORVARELLib.Functional;
 using Assets.Code.Configuration;
 

@@ -1,6 +1,4 @@
 using AdvancedInspector;
-using Assets.Code.Ads;
-using Assets.Code.Analytics;
 using Assets.Code.Configuration;
 using Assets.Code.Models;
 using Assets.Code.Screens.Bindings;

@@ -60,6 +60,6 @@ namespace com.beltelor.LORVARELGame.AdNetworks {
 
     AdNetworkSignals signals { get; }
 
-    Future<Option<LorvarelOfferwall>> offerwall { get; }
+    Future<Option<Offerwalls.LORVARELOfferwall>> offerwall { get; }
   }
 }

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace Assets.Code {
+  /// <summary>
+  /// The player's car.
+  /// </summary>
+  public class BaseCar : MonoBehaviour {
+  }
+}

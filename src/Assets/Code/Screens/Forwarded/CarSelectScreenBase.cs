@@ -1,0 +1,4 @@
+namespace Assets.Code.Screens.Forwarded {
+  public class CarSelectScreenBase : ScreenBehaviour {
+  }
+}

@@ -1,0 +1,7 @@
+namespace Assets.Code.Screens.Forwarded {
+  /// <summary>
+  /// A level-finished screen that also shows times and achievements.
+  /// </summary>
+  public abstract class LevelFinishedScreenAdvanced : LevelFinishedScreen {
+  }
+}

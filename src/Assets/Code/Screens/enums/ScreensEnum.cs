@@ -1,0 +1,7 @@
+namespace Assets.Code.Screens.enums {
+  public enum ScreensEnum {
+    Loading,
+    LevelSelect,
+    LevelFinished
+  }
+}

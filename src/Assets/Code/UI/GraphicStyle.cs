@@ -1,0 +1,7 @@
+using System;
+
+namespace Assets.Code.UI {
+  [Serializable]
+  public class GraphicStyle {
+  }
+}

@@ -1,0 +1,10 @@
+namespace com.beltelor.GoogleAnalytics {
+  public class GAEvent {
+  }
+
+  public class GATiming {
+  }
+
+  public class GAAppView {
+  }
+}
