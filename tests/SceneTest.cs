@@ -27,7 +27,7 @@ namespace Game.Tests {
       for (var i = 0; i < count; i++) StandIn.frame(deltaTime);
     }
 
-    public void Dispose() {
+    public virtual void Dispose() {
       foreach (var root in roots) UnityEngine.Object.Destroy(root);
       StandIn.frame();
     }

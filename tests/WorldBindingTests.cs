@@ -25,7 +25,7 @@ namespace Game.Tests {
       return sceneRef;
     }
 
-    static O some<O, A>(A value) where O : UnityOption<A>, new() {
+    internal static O some<O, A>(A value) where O : UnityOption<A>, new() {
       var option = new O();
       StandIn.set(option, "_isSome", true);
       StandIn.set(option, "_value", value);

@@ -24,7 +24,7 @@ namespace UnityEngine {
     public static T load<T>(string name = null, Action<T> scene = null) where T : Component {
       var go = new GameObject(name ?? typeof(T).Name, false);
       var component = go.AddComponent<T>();
-      foreach (var c in go.components.ToList()) fill(c, go, 3);
+      foreach (var c in go.components.ToList()) fill(c, go, 6);
       scene?.Invoke(component);
       go.SetActive(true);
       return component;
@@ -42,6 +42,8 @@ namespace UnityEngine {
       Input.down.UnionWith(Input.next);
       Input.next.Clear();
       labels.Clear();
+      // Coroutines started during this frame resume in the next one.
+      var resumed = coroutines.ToList();
       foreach (var b in behaviours().Where(b => !b.started)) {
         b.started = true;
         b.send("Start");
@@ -50,7 +52,7 @@ namespace UnityEngine {
       foreach (var body in objects.Where(o => o.activeInHierarchy && !o.destroyed).Select(o => o.GetComponent<Rigidbody2D>()).Where(r => r).ToList())
         body.transform.position += body.velocity * deltaTime;
       foreach (var b in behaviours()) b.send("Update");
-      foreach (var c in coroutines.ToList()) {
+      foreach (var c in resumed) {
         if (c.owner.destroyed || !c.owner.gameObject.activeInHierarchy) coroutines.Remove(c);
         else if (!c.routine.MoveNext()) coroutines.Remove(c);
       }

@@ -2,6 +2,7 @@ using Assets.Code;
 using Assets.Code.Screens;
 using Code.events;
 using com.beltelor.LORVARELLib.Concurrent;
+using com.beltelor.LORVARELLib.Reactive;
 using UnityEngine;
 using UnityEngine.Events;
 

@@ -2,6 +2,7 @@ namespace Assets.Code.Screens.enums {
   public enum ScreensEnum {
     Loading,
     LevelSelect,
-    LevelFinished
+    LevelFinished,
+    Play
   }
 }

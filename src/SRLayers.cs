@@ -1,0 +1,5 @@
+public sealed class SRLayers {
+    public const int Body = 8;
+
+    private SRLayers() { }
+}
