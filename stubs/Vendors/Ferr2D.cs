@@ -10,7 +10,5 @@ public class Ferr2D_Path : MonoBehaviour {
 
 public class Ferr2DT_PathTerrain : MonoBehaviour {
   public Color vertexColor { get; set; } = new Color(1, 1, 1);
-  /// <summary>How many times the mesh was rebuilt.</summary>
-  public int builds { get; private set; }
-  public void Build(bool fullBuild) => builds++;
+  public void Build(bool fullBuild) { }
 }
