@@ -46,7 +46,7 @@ Console.WriteLine($"  car at x {car.transform.position.x:0.0}, speed {car.body.v
                   $"speedometer {playUI.transform.FindChild("speedometer").gameObject.GetComponent<Assets.Code.UI.SpeedometerBinding>().targetPercentage:0.00}");
 Console.WriteLine("> the car reaches the finish line");
 StandIn.trigger(car.GetComponent<Collider2D>(), finishLine);
-frames(0.1f);
+frames(1.1f);
 Console.WriteLine("> back while the prize box animates");
 StandIn.press(KeyCode.Escape);
 frames(0.1f);

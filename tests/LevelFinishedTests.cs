@@ -43,8 +43,8 @@ namespace Game.Tests {
     }
 
     void show(bool won, int cars = 0) {
-      var world = new WorldModel(load<WorldBinding>(w => w.cars = new CarSprites[cars]));
-      screen = backing.createScreen(events, world, new Audio(), config, analytics);
+      screen ??= backing.createScreen(events, new WorldModel(load<WorldBinding>(w => w.cars = new CarSprites[cars])),
+        new Audio(), config, analytics);
       // distance 500 at top speed 60 with a 0.1 bonus: floor(500 * 0.2 * 1.1 * 30 / 60) = 55 coins
       screen.prepareForShowing(new LevelId(new LevelNumber(1)), new LevelCompletedData(won, 500, 60, RxRef.a(1u)),
         Option<AdvancedLevelResult>.None, new System.Tpl<GameCoinsModel, GameCoinsView>(wallet, walletView).some(), false);
@@ -55,8 +55,11 @@ namespace Game.Tests {
     [Fact]
     public void aWinCountsTheCoinsDoublesThemThroughTheVideoAndBanksThem() {
       show(won: true);
+      seconds(0.5f);
       Assert.False(box.gameObject.activeSelf);
-      StandIn.frame();
+      seconds(0.6f);
+      Assert.Equal("500 m", part("distanceText").GetComponent<UnityEngine.UI.Text>().text);
+      Assert.Equal("55", part("coinsText").GetComponent<UnityEngine.UI.Text>().text);
       Assert.True(box.gameObject.activeSelf);
       Assert.True(box.boxPopAnimation.playedForward);
       Assert.True(screen.handleBack());
@@ -87,7 +90,7 @@ namespace Game.Tests {
     public void withoutAnAdTheCoinsTransferAfterTwoSeconds() {
       ads.incentivizedAdAvailable.value = false;
       show(won: true);
-      seconds(3.1f);
+      seconds(4.1f);
       Assert.False(box.doubleCoins.gameObject.activeSelf);
       Assert.Equal(0, wallet.coins);
       seconds(2f);
@@ -102,13 +105,28 @@ namespace Game.Tests {
       show(won: true, cars: 1);
       var car = box.carButton.model;
       Assert.False(car.isUnlocked.value);
-      seconds(1.8f);
+      seconds(3f);
       Assert.True(box.carButton.gameObject.activeSelf);
       StandIn.click(box.carButton.gameObject);
       Assert.True(car.isUnlocked.value);
       seconds(1.5f);
       Assert.True(part("buttons").activeSelf);
       Assert.Equal(0, wallet.coins);
+    }
+
+    [Fact]
+    public void aShowingLeftMidCountLeavesNoCountBehind() {
+      ads.incentivizedAdAvailable.value = false;
+      show(won: true);
+      seconds(3.2f);
+      Assert.InRange(int.Parse(box.coinAmountText.text), 1, 54);
+      Assert.True(screen.handleBack());
+      Assert.Equal(ScreenEventHomeClicked.instance, pushed.Single());
+      backing.gameObject.SetActive(false);
+
+      show(won: true);
+      seconds(7f);
+      Assert.Equal(55, wallet.coins);
     }
 
     [Fact]

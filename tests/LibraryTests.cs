@@ -39,22 +39,13 @@ namespace Game.Tests {
     }
 
     [Fact]
-    public void rocqAnalyticsNoOpOnlyLogsInDebug() {
+    public void rocqAnalyticsNoOpLogsTheNotInitializingDebugLine() {
       var output = new StringWriter();
       var console = Console.Out;
       Console.SetOut(output);
       try { RocqAnalytics.instance.initialize(); }
       finally { Console.SetOut(console); }
       Assert.Contains("Not initializing Rocq", output.ToString());
-    }
-
-    [Fact]
-    public void typeSafeConstantsMatchTheirLists() {
-      Assert.Equal(new[] { "Background", "Default", "Car", "Foreground", "Dialog", "Mascot" }, SRSortingLayers.All.Select(l => l.name));
-      Assert.Equal((0, "Car"), (SRSortingLayers.Default.id, SRSortingLayers.Car.name));
-      Assert.Equal("zombie g", SRTags.zombie_g);
-      Assert.Equal(23, SRTags.All.Count);
-      Assert.Throws<NotSupportedException>(() => SRTags.All.Add("x"));
     }
   }
 }

@@ -10,7 +10,8 @@ namespace Assets.Code.Configuration {
   }
 
   /// <summary>
-  /// What finishing a level wins: coins by distance with a random bonus, or a car by chance or on listed finish counts.
+  /// What finishing a level wins: coins by distance with a random bonus, or a car by chance or on
+  /// listed finish counts.
   /// </summary>
   [Serializable]
   public class LevelFinishRewards {

@@ -4,7 +4,8 @@ using com.beltelor.LORVARELLib.Reactive;
 
 namespace Assets.Code.Models {
   /// <summary>
-  /// A world's state while the game runs: which levels can be played, how often each was finished, its cars.
+  /// A world's state while the game runs: which levels can be played, how often each was finished,
+  /// its cars.
   /// </summary>
   public class WorldModel {
     public WorldBinding binding { get; }
@@ -19,7 +20,8 @@ namespace Assets.Code.Models {
     }
 
     /// <summary>
-    /// Every level when the world is always unlocked, else the levels up to one past the highest finished.
+    /// Every level when the world is always unlocked, else the levels up to one past the highest
+    /// finished.
     /// </summary>
     public bool canPlayLevel(LevelId levelId) =>
       binding.alwaysUnlocked || ((LevelNumber) levelId).value <= highestFinished + 1;

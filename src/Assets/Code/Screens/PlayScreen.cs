@@ -8,8 +8,8 @@ using UnityEngine;
 
 namespace Assets.Code.Screens {
   /// <summary>
-  /// One level being played with the world's car and play UI. It ends won at the finish, lost when the car's
-  /// hp reaches 0, and hands its result on.
+  /// One level being played with the world's car and play UI. It ends won at the finish, lost when
+  /// the car's hp reaches 0, and hands its result on.
   /// </summary>
   public class PlayScreen : DefaultScreen, IUsableScreen {
     /// <summary>

@@ -4,7 +4,8 @@ using UnityEngine;
 
 namespace Assets.Code.Utils {
   /// <summary>
-  /// Moves a number linearly from its value now to a target over duration seconds, then runs onDone.
+  /// Moves a number linearly from its value now to a target over duration seconds, then runs
+  /// onDone.
   /// </summary>
   public class LinearTweenData {
     public readonly float duration = 1;

@@ -7,8 +7,8 @@ using UnityEngine;
 namespace Assets.Code.Screens.Coins {
   public static class CoinTransferAnimation {
     /// <summary>
-    /// Sends count coins from parent to target; they land one after another until duration ends, each
-    /// playing sound, and go back to the pool.
+    /// Sends count coins from parent to target; they land one after another until duration ends,
+    /// each playing sound, and go back to the pool.
     /// </summary>
     public static void spawnNewCoins(
       int count, float duration, Option<Audio> sound, Transform parent, Stack<GameObject> pool, Func<Vector3> target

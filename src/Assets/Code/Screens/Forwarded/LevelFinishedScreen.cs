@@ -49,6 +49,7 @@ namespace Assets.Code.Screens.Forwarded {
         LevelId levelId, LevelCompletedData data, Option<AdvancedLevelResult> advancedResult,
         Option<System.Tpl<GameCoinsModel, GameCoinsView>> gameCoinsTpl, bool firstPlayExperience
       ) {
+        numbers.Clear();
         gameObject.SetActive(true);
         backing.buttons.SetActive(false);
         backing.rateUsDialog.SetActive(false);
@@ -88,8 +89,12 @@ namespace Assets.Code.Screens.Forwarded {
       }
 
       protected void refreshTimers(LevelCompletedData data, int currencyWinning) {
-        backing.distanceText.text = $"{Mathf.FloorToInt(data.distance)} m";
-        backing.coinsText.text = currencyWinning.ToString();
+        var distance = RxRef.a(0);
+        var coins = RxRef.a(0);
+        distance.subscribe(v => backing.distanceText.text = $"{v} m");
+        coins.subscribe(v => backing.coinsText.text = v.ToString());
+        numbers.Add(new LinearTweenData(distance, Mathf.FloorToInt(data.distance), () => { }));
+        numbers.Add(new LinearTweenData(coins, currencyWinning, () => { }));
       }
 
       /// <summary>

@@ -67,7 +67,7 @@ namespace Assets.Code.Screens.Forwarded {
       }
     }
 
-    public new class Init : LevelFinishedScreen.Init {
+    public class Init : LevelFinishedScreen.Init {
       private readonly LevelFinishedScreenWithCoins backing;
       private readonly WorldModel world;
       private readonly Audio coinCollectSound;

@@ -11,7 +11,10 @@ namespace com.beltelor.LORVARELGame.Analytics {
   public class CrunchyData {
   }
 
-  /** The double-coins incentivized button was considered: allowed tells whether an ad could be offered. */
+  /**
+   * The double-coins incentivized button was considered: allowed tells whether an ad could be
+   * offered.
+   */
   public class AE_LORVARELAds_IncentivizedButtonRender : IAnalyticsEvent {
     public readonly bool allowed;
     public readonly string screenName;
