@@ -141,12 +141,15 @@ namespace Game.Tests {
     }
 
     [Fact]
-    public void cooldownAndHpEventFiresForEachHpItIsNotOn() {
+    public void cooldownAndHpEventFiresOnceUnlessOnAListedHp() {
       var fired = 0;
       var script = load<UnityEventWithCooldownAndHp>(s => {
         StandIn.set(s, "notOnHp", new[] { 1, 2 });
         StandIn.set(s, "evt", MiniScriptsTests.listener(() => fired++));
       });
+      StandIn.frame(2f);
+      script.onEvent();
+      Assert.Equal(1, fired);
       play();
       StandIn.frame(2f);
       script.onEvent();
@@ -155,7 +158,7 @@ namespace Game.Tests {
       car.healthOpt.get.value = 2;
       StandIn.frame(1.5f);
       script.onEvent();
-      Assert.Equal(3, fired);
+      Assert.Equal(2, fired);
     }
   }
 }

@@ -1,3 +1,4 @@
+using System.Linq;
 using Assets.Code;
 using Assets.Code.Screens;
 using Code.events;
@@ -19,15 +20,12 @@ namespace Assets.MiniScripts {
             // The car's current hp as an optional value. It is empty when no car or health exists.
             var wait1 = PlayScreen.rxCarInstance.optFlatMap(car => car.healthOpt.map(a => a.asVal).extract());
                         
-            // The cooldown restarts even when no listed hp lets evt run.
+            // The cooldown restarts even when the current hp is listed and evt doesn't run.
             if (timeScale.now() >= _savedTime + cooldownSeconds) {
                 _savedTime = timeScale.now();
-                // evt runs once for each entry of notOnHp that differs from the current hp. With
-                // entries {1, 2} and hp 3 it runs twice, and with an empty array it never runs.
-                foreach (var i in notOnHp) {
-                    if(wait1.value.get != i) {
-                        evt.Invoke();
-                    }
+                // evt runs once unless the current hp is one of notOnHp; with no hp it runs.
+                if (!(wait1.value.isSome && notOnHp.Any(i => i == wait1.value.get))) {
+                    evt.Invoke();
                 }
             }
         }
