@@ -24,7 +24,7 @@ namespace Assets.MiniScripts {
             if (timeScale.now() >= _savedTime + cooldownSeconds) {
                 _savedTime = timeScale.now();
                 // evt runs once unless the current hp is one of notOnHp; with no hp it runs.
-                if (!(wait1.value.isSome && notOnHp.Any(i => i == wait1.value.get))) {
+                if (!wait1.value.map(hp => notOnHp.Any(i => i == hp)).getOrElse(false)) {
                     evt.Invoke();
                 }
             }
