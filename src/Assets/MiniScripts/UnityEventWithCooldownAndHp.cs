@@ -18,13 +18,13 @@ namespace Assets.MiniScripts {
         
         public override void onEvent() {
             // The car's current hp as an optional value. It is empty when no car or health exists.
-            var wait1 = PlayScreen.rxCarInstance.optFlatMap(car => car.healthOpt.map(a => a.asVal).extract());
+            var rxHp = PlayScreen.rxCarInstance.optFlatMap(car => car.healthOpt.map(a => a.asVal).extract());
                         
             // The cooldown restarts even when the current hp is listed and evt doesn't run.
             if (timeScale.now() >= _savedTime + cooldownSeconds) {
                 _savedTime = timeScale.now();
                 // evt runs once unless the current hp is one of notOnHp; with no hp it runs.
-                if (!wait1.value.map(hp => notOnHp.Any(i => i == hp)).getOrElse(false)) {
+                if (!rxHp.value.map(hp => notOnHp.Any(i => i == hp)).getOrElse(false)) {
                     evt.Invoke();
                 }
             }

@@ -7,6 +7,6 @@ namespace Assets.Code.Sounds {
   public class ContinuousSoundInfo : SoundInfoBase {
     [SerializeField] AudioClip clip;
 
-    public AudioSource play(GameObject go, float volume) => inrernalPlay(clip, go, volume: volume, loop: true);
+    public AudioSource play(GameObject go, float volume) => internalPlay(clip, go, volume: volume, loop: true);
   }
 }

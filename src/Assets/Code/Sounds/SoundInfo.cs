@@ -5,6 +5,6 @@ namespace Assets.Code.Sounds {
     [SerializeField] AudioClip clip;
     [SerializeField] float delay;
 
-    public AudioSource play(float volume) => inrernalPlay(clip, volume: volume, delay: delay);
+    public AudioSource play(float volume) => internalPlay(clip, volume: volume, delay: delay);
   }
 }

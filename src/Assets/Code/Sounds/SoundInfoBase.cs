@@ -6,7 +6,7 @@ namespace Assets.Code.Sounds {
     /// <summary>
     /// Without a target object a new one is created, and it is never destroyed here.
     /// </summary>
-    protected AudioSource inrernalPlay(AudioClip clip, GameObject go = null, float pitch = 1,
+    protected AudioSource internalPlay(AudioClip clip, GameObject go = null, float pitch = 1,
                                        float volume = 1, bool loop = false, float delay = 0) {
       if (go == null) {
         go = new GameObject("Audio");

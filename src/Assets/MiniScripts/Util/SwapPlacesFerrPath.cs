@@ -22,12 +22,12 @@ namespace Assets.MiniScripts.Util {
                 _savedPath.Add(a);
             }
 
-            int ss = _fPath.pathVerts.Count;
+            int index = _fPath.pathVerts.Count;
 
             foreach (var vector2 in _savedPath) {
                 // The first saved vertex goes to the last index. For [A, B, C] the result is [C,
                 // B, A].
-                _fPath.pathVerts[--ss] = vector2;
+                _fPath.pathVerts[--index] = vector2;
             }
         }
     }

@@ -23,11 +23,11 @@ namespace Assets.Textures.Props.Zombie_Race.miniScripts.Health_manager {
         //Dikarenakan jumlah hp : mh.hp.value, sama seperti array [x], maka sprite tsb akan di aktifkan.
     
         public void FixedUpdate() {
-            // a walks onHpDisable in step with sprites.
-            int a = 0;
-            foreach (SpriteRenderer i in sprites) {
-                this.ControlHealthSprite(this.onHpDisable[a], i);
-                a++;
+            // index walks onHpDisable in step with sprites.
+            int index = 0;
+            foreach (SpriteRenderer sprite in sprites) {
+                this.ControlHealthSprite(this.onHpDisable[index], sprite);
+                index++;
             }
         }
 
