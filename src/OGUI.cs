@@ -9,7 +9,6 @@ public class OGUI {
     /// is changed while drawing.
     /// </summary>
     public static void DrawOutline(Rect position, string text, GUIStyle style, Color outColor) {
-        var oldStyle = style;
         var styleBack = style.normal.textColor;
         
         style.normal.textColor = outColor;
@@ -30,16 +29,12 @@ public class OGUI {
         position.y -= outLineWidth;
         style.normal.textColor = styleBack;
         GUI.Label(position, text, style);
-        
-        style = oldStyle;
     }
     /// <summary>
     /// Like the overload above, but the centre label uses inColor and the style is left with
     /// inColor afterwards.
     /// </summary>
     public static void DrawOutline(Rect position, string text, GUIStyle style, Color outColor, Color inColor) {
-        var oldStyle = style;
-        
         style.normal.textColor = outColor;
         position.x -= outLineWidth;
         GUI.Label(position, text, style);
@@ -57,7 +52,5 @@ public class OGUI {
         position.y -= outLineWidth;
         style.normal.textColor = inColor;
         GUI.Label(position, text, style);
-        
-        style = oldStyle;
     }
 }

@@ -61,9 +61,8 @@ namespace Assets.Code.Screens.Forwarded {
       /// multiplier is stored as passed. denominator must not be zero.
       /// </summary>
       public CurrencyWinnings(int amount, int multiplier, int denominator) {
-        this.amount = amount;
         placeCoinMultiplier = multiplier;
-        this.amount = Mathf.RoundToInt((float) amount / (float) denominator);
+        this.amount = Mathf.RoundToInt((float) amount / denominator);
       }
     }
 
@@ -204,7 +203,7 @@ namespace Assets.Code.Screens.Forwarded {
         }
         catch (System.Exception e) {
           Log.error(
-            $"Error when activating/deactivating particles {"winningsBox"} {winningsBox == null}" +
+            $"Error when activating/deactivating particles {nameof(winningsBox)} {winningsBox == null}" +
             $", LevelFinishedScreenWithCoins {(bool) backing}", e);
         }
       }
